@@ -58,7 +58,7 @@ public class HayAir : MonoBehaviour {
 
                 Destroy(Hay.gameObject);
             }
-            else if (PlayerController.Instance.PlayerMode == PlayerController.playerMode.Regular)
+            else if (PlayerController.Instance.PlayerMode == PlayerController.playerMode.Player)
             {
 
                 HayDestroyed = true;
@@ -71,7 +71,7 @@ public class HayAir : MonoBehaviour {
 
                 Destroy(Hay.gameObject);
 
-                // Only Regular mode costs one faith, then grants a spell of invulnerability and
+                // Only Player mode costs one faith, then grants a spell of invulnerability and
                 // stumbles the player.
                 Score.Instance.ChangeFaithBar(-1);
 

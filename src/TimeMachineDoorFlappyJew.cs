@@ -37,6 +37,7 @@ public class TimeMachineDoorFlappyJew : MonoBehaviour {
 		
 		Effect.renderer.enabled = true;
 		EffectAnim.Play();			
+		ManagerFlappyJew.Instance.StartMenuEnd();
 		}
 	}	
 }

@@ -1,0 +1,45 @@
+using UnityEngine;
+
+/// <summary>
+/// Persistent settings object: the Music switch and the looped background track on its AudioSource.
+/// </summary>
+public class GameSettings : MonoBehaviour {
+
+	public static GameSettings Instance { get; private set; }
+
+	public bool Music = true;
+
+	private int levelAudio;
+
+	void Awake () {
+		Instance = this;
+		DontDestroyOnLoad(gameObject);
+	}
+
+	public void StartLevelAudio (int n) {
+		levelAudio = n;
+		PlayBackground("Sound/Background" + n);
+	}
+
+	public void StopLevelAudio () {
+		audio.Stop();
+	}
+
+	public void StartAngelOfBooksAndLoveBg () {
+		PlayBackground("Sound/AngelOfBooksBg");
+	}
+
+	public void StopAngelOfBooksAndLoveBg () {
+		StartLevelAudio(levelAudio);
+	}
+
+	void PlayBackground (string path) {
+		if (!Music) {
+			audio.Stop();
+			return;
+		}
+		audio.clip = Resources.Load<AudioClip>(path);
+		audio.loop = true;
+		audio.Play();
+	}
+}
