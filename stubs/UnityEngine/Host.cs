@@ -57,6 +57,7 @@ namespace UnityEngine
 			Random.Seed(0);
 			Screen.width = 1024;
 			Screen.height = 768;
+			Screen.orientation = ScreenOrientation.Portrait;
 			Resetting?.Invoke();
 		}
 
@@ -281,7 +282,7 @@ namespace UnityEngine
 			for (Type t = from.GetType(); t != typeof(Component); t = t.BaseType)
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
-					if (f.IsNotSerialized || typeof(Delegate).IsAssignableFrom(f.FieldType)) continue;
+					if (f.IsDefined(typeof(NonSerializedAttribute), false) || typeof(Delegate).IsAssignableFrom(f.FieldType)) continue;
 					object value = f.GetValue(from);
 					if (value is Array array)
 					{
