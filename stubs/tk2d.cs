@@ -16,9 +16,8 @@ public class tk2dSpriteAnimationClip
 
 public class tk2dSpriteAnimator : MonoBehaviour
 {
-    // Set by the host: the clips this animator knows, and the clip Play() starts when nothing was played yet.
+    // Set by the host: the clips this animator knows; the first is the default clip Play() starts when nothing was played yet.
     public tk2dSpriteAnimationClip[] Library = new tk2dSpriteAnimationClip[0];
-    public string DefaultClip;
 
     // Fields, not events: the scripts assign them with = and = null.
     public Action<tk2dSpriteAnimator, tk2dSpriteAnimationClip> AnimationCompleted;
@@ -48,10 +47,7 @@ public class tk2dSpriteAnimator : MonoBehaviour
                 Begin(CurrentClip, 0);
             return;
         }
-        if (string.IsNullOrEmpty(DefaultClip) && Library.Length > 0 && Library[0] != null)
-            Begin(Library[0], 0);
-        else
-            Begin(FindClip(DefaultClip ?? ""), 0);
+        Begin(Library.Length > 0 ? Library[0] : FindClip(""), 0);
     }
 
     // Restarts the current clip (or the default clip when nothing was played) at the given frame.

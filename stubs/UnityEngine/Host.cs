@@ -20,7 +20,7 @@ namespace UnityEngine
 		internal static int pendingLevel = -1;
 		static readonly Dictionary<string, MethodInfo> messages = new Dictionary<string, MethodInfo>();
 
-		public static int FrameCount { get; private set; }
+		internal static int FrameCount;
 		public static readonly List<string> Logs = new List<string>();
 		/// <summary>Exceptions thrown by the scripts: logged, and the frame goes on, as in Unity.</summary>
 		public static readonly List<string> Errors = new List<string>();
@@ -78,7 +78,7 @@ namespace UnityEngine
 			LoadPending();
 		}
 
-		public static void Touch(Vector2 screenPoint) { Input.queued.Add(new Touch { position = screenPoint, phase = TouchPhase.Began, fingerId = Input.queued.Count }); }
+		public static void Touch(Vector2 screenPoint) { Input.queued.Add(new Touch { position = screenPoint, phase = TouchPhase.Began }); }
 		/// <summary>Touches the middle of a button's GUITexture.</summary>
 		public static void Tap(GameObject button) { Touch(button.guiTexture.pixelInset.center); }
 		public static void Key(KeyCode key) { Input.queuedKeys.Add(key); }

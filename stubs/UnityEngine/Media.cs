@@ -3,7 +3,6 @@
 // put on screen and what it played.
 using System;
 using System.Collections.Generic;
-using System.Linq;
 
 namespace UnityEngine
 {
@@ -68,13 +67,5 @@ namespace UnityEngine
 	{
 		public float orthographicSize = 384;
 		public float aspect = 4f / 3f;
-
-		public static Camera main
-		{
-			get
-			{
-				return Host.all.Where(g => g.InScene && g.activeInHierarchy).Select(g => g.GetComponent<Camera>()).FirstOrDefault(c => c != null);
-			}
-		}
 	}
 }

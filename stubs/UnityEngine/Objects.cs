@@ -37,7 +37,6 @@ namespace UnityEngine
 		internal bool active = true, asset, keepOnLoad;
 		public string tag = "Untagged";
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name)
 		{
 			this.name = name;
@@ -182,7 +181,6 @@ namespace UnityEngine
 			return c;
 		}
 
-		public void StopCoroutine(Coroutine routine) { routine.done = true; routines.Remove(routine); }
 		public void StopAllCoroutines()
 		{
 			foreach (Coroutine c in routines) c.done = true;

@@ -11,7 +11,6 @@ namespace UnityEngine
 		public static float timeScale { get; set; } = 1;
 		/// <summary>The host's frame step times timeScale.</summary>
 		public static float deltaTime { get; internal set; }
-		public static float time { get { return (float)Host.time; } }
 	}
 
 	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
@@ -22,7 +21,6 @@ namespace UnityEngine
 	{
 		public Vector2 position;
 		public TouchPhase phase;
-		public int fingerId;
 	}
 
 	/// <summary>Touches and keys the host queued, for one frame only.</summary>
@@ -88,7 +86,6 @@ namespace UnityEngine
 		public static string GetString(string key, string defaultValue = "") { return prefs.TryGetValue(key, out object v) && v is string s ? s : defaultValue; }
 		public static bool HasKey(string key) { return prefs.ContainsKey(key); }
 		public static void DeleteAll() { prefs.Clear(); }
-		public static void Save() { }
 	}
 
 	/// <summary>Assets the host registered; anything else is a blank placeholder (missing art).</summary>
@@ -125,8 +122,7 @@ namespace UnityEngine
 			if (body == null) error = "Couldn't resolve host: no answer for " + url;
 		}
 
-		public byte[] bytes { get { return body ?? new byte[0]; } }
-		public string text { get { return Encoding.UTF8.GetString(bytes); } }
+		public string text { get { return body == null ? "" : Encoding.UTF8.GetString(body); } }
 		public Texture2D texture { get { return new Texture2D(0, 0) { name = url }; } }
 	}
 
@@ -137,9 +133,6 @@ namespace UnityEngine
 			Host.Logs.Add(message + "");
 			if (Host.EchoLog) Console.WriteLine("[log] " + message);
 		}
-
-		public static void LogError(object message) { Log(message); }
-		public static void LogWarning(object message) { Log(message); }
 	}
 
 	/// <summary>Seeded on Host.Reset, so runs repeat.</summary>
@@ -149,7 +142,6 @@ namespace UnityEngine
 
 		internal static void Seed(int seed) { random = new System.Random(seed); }
 		public static int Range(int min, int max) { return max <= min ? min : random.Next(min, max); }
-		public static float Range(float min, float max) { return min + (float)random.NextDouble() * (max - min); }
 		public static float value { get { return (float)random.NextDouble(); } }
 	}
 
