@@ -101,7 +101,7 @@ namespace UnityEngine
 				Physics.Step();
 			}
 			Each("Update");
-			foreach (MonoBehaviour b in Behaviours())
+			foreach (MonoBehaviour b in Components<MonoBehaviour>())
 				foreach (Coroutine c in b.routines.ToArray())
 				{
 					if (c.done || c.frame == FrameCount || !b.gameObject.activeInHierarchy || !c.Ready()) continue;
@@ -153,13 +153,14 @@ namespace UnityEngine
 			all.Remove(g);
 		}
 
-		static List<MonoBehaviour> Behaviours()
+		/// <summary>The components of a type on active scene objects, in creation order.</summary>
+		internal static List<T> Components<T>() where T : Component
 		{
-			List<MonoBehaviour> list = new List<MonoBehaviour>();
+			List<T> list = new List<T>();
 			foreach (GameObject g in all)
 				if (g.InScene && g.activeInHierarchy)
 					foreach (Component c in g.components)
-						if (c is MonoBehaviour b) list.Add(b);
+						if (c is T t) list.Add(t);
 			return list;
 		}
 
@@ -169,7 +170,7 @@ namespace UnityEngine
 			while (again)
 			{
 				again = false;
-				foreach (MonoBehaviour b in Behaviours())
+				foreach (MonoBehaviour b in Components<MonoBehaviour>())
 				{
 					if (b.started || !b.awoken || !b.enabled || !b.gameObject.activeInHierarchy || b.destroyed) continue;
 					b.started = true;
@@ -181,7 +182,7 @@ namespace UnityEngine
 
 		static void Each(string message)
 		{
-			foreach (MonoBehaviour b in Behaviours())
+			foreach (MonoBehaviour b in Components<MonoBehaviour>())
 				if (b.started && b.enabled && !b.destroyed && b.gameObject.activeInHierarchy) Send(b, message);
 		}
 

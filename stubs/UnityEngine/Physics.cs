@@ -83,28 +83,20 @@ namespace UnityEngine
 
 		internal static void Clear() { touching.Clear(); }
 
-		static List<T> Live<T>() where T : Component
-		{
-			List<T> list = new List<T>();
-			foreach (GameObject g in Host.all)
-				if (g.InScene && g.activeInHierarchy)
-					foreach (Component c in g.components)
-						if (c is T t && (!(c is Collider col) || col.enabled)) list.Add(t);
-			return list;
-		}
+		static List<Collider> Colliders() { return Host.Components<Collider>().FindAll(c => c.enabled); }
 
-		internal static IEnumerable<BoxCollider> Solids() { return Live<BoxCollider>().FindAll(b => !b.isTrigger); }
+		internal static IEnumerable<BoxCollider> Solids() { return Host.Components<BoxCollider>().FindAll(b => b.enabled && !b.isTrigger); }
 
 		/// <summary>Bodies with gravity fall; then colliders that start to overlap, one of them a trigger, get OnTriggerEnter.</summary>
 		internal static void Step()
 		{
-			foreach (Rigidbody body in Live<Rigidbody>())
+			foreach (Rigidbody body in Host.Components<Rigidbody>())
 				if (body.useGravity)
 				{
 					body.velocity = body.velocity + gravity * Time.deltaTime;
 					body.transform.position = body.transform.position + body.velocity * Time.deltaTime;
 				}
-			List<Collider> colliders = Live<Collider>();
+			List<Collider> colliders = Colliders();
 			HashSet<(Collider, Collider)> now = new HashSet<(Collider, Collider)>();
 			for (int i = 0; i < colliders.Count; i++)
 				for (int j = i + 1; j < colliders.Count; j++)
@@ -154,7 +146,7 @@ namespace UnityEngine
 		/// <summary>Colliders whose box comes within radius of the position.</summary>
 		public static Collider[] OverlapSphere(Vector3 position, float radius)
 		{
-			return Live<Collider>().FindAll(c =>
+			return Colliders().FindAll(c =>
 			{
 				float[] b = c.Box();
 				float dx = Math.Max(Math.Max(b[0] - position.x, 0), position.x - b[2]);
