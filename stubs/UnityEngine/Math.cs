@@ -56,7 +56,7 @@ namespace UnityEngine
 			if ((target - current > 0) == (result > target))
 			{
 				result = target;
-				velocity = dt > 0 ? (result - target) / dt : 0;
+				velocity = 0;
 			}
 			return result;
 		}
