@@ -23,7 +23,7 @@ public static class Program
 		int taps = 0;
 		for (int frame = 0; frame < 3000 && GameObject.Find("Player") != null; frame++)
 		{
-			if (Fly()) taps++;
+			if (Scenes.Fly()) taps++;
 			Host.Frame();
 		}
 		Console.WriteLine("Tapped the jump button " + taps + " times; player " + (PlayerControllerFlappyJew.Instance.playerAlive ? "went through the time machine door" : "died"));
@@ -41,19 +41,6 @@ public static class Program
 		}
 		Console.WriteLine(Host.Errors.Count == 0 ? "No script errors." : Host.Errors.Count + " script errors.");
 		if (Host.Errors.Count > 0) Environment.Exit(1);
-	}
-
-	/// <summary>Taps the jump button when the player sinks below the middle of the next pipe's gap or the next hala.</summary>
-	static bool Fly()
-	{
-		Transform player = GameObject.Find("Player").transform;
-		float x = player.position.x, y = player.position.y;
-		var next = GameObject.FindGameObjectsWithTag("Pipe").Select(p => p.transform.position + new Vector3(0, 200))
-			.Concat(GameObject.FindGameObjectsWithTag("Hala").Select(h => h.transform.position))
-			.Where(p => p.x + 80 > x).OrderBy(p => p.x).ToList();
-		if (next.Count == 0 || y > next[0].y - 40 || player.GetComponent<CharacterController>().velocity.y > 0) return false;
-		Host.Tap(GameObject.Find("JumpButton"));
-		return true;
 	}
 
 	/// <summary>Prints the texts and which stars are shown on a menu.</summary>

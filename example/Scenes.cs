@@ -1,8 +1,9 @@
+using System.Linq;
 using UnityEngine;
 
 /// <summary>
 /// The host's part of the scenes, built in code with the names the scripts find: the persistent settings
-/// object, a flappy level with its Pipe prefab, and the LevelsMenu. The tests build on these too.
+/// object, a flappy level with its Pipe prefab, the flight through it, and the LevelsMenu. The tests build on these too.
 /// </summary>
 public static class Scenes
 {
@@ -49,20 +50,27 @@ public static class Scenes
 		g.AddComponent<AudioSource>();
 		g.AddComponent<GameSettings>();
 		g.AddComponent<Sound>();
-		g.AddComponent<StoreData>();
 		g.AddComponent<StorePrices>();
 		g.AddComponent<ServerSettings>();
 		g.AddComponent<InitUniBill>();
 		g.AddComponent<InitFacebook>();
 		g.AddComponent<InitChartBoost>();
-		g.AddComponent<EndlessHighScore>();
 		g.AddComponent<LeaderBoardAPI>();
 		return g;
 	}
 
-	/// <summary>What both kinds of level share: ground, HUD, touch buttons, player, blood, camera, menus.</summary>
+	/// <summary>The scene's saved state: StoreData and EndlessHighScore, read again on each load.</summary>
+	public static void Store()
+	{
+		GameObject g = Make("StoreData");
+		g.AddComponent<StoreData>();
+		g.AddComponent<EndlessHighScore>();
+	}
+
+	/// <summary>What both kinds of level share: saved state, ground, HUD, touch buttons, player, blood, camera, menus.</summary>
 	public static GameObject Level(bool endless)
 	{
+		Store();
 		Box(Make("Ground", null, 5000, Ground - 50), 12000, 100, false);
 		GameObject gui = Make("GUI");
 		gui.AddComponent<GuiButtonsSlide>();
@@ -111,7 +119,7 @@ public static class Scenes
 		return player;
 	}
 
-	/// <summary>The flappy level's pipe: a gap 300 high above the prefab's y, pipes below and above it.</summary>
+	/// <summary>The flappy level's pipe: a gap 300 high above the prefab's y, pipes below and above it, two books in the gap.</summary>
 	public static GameObject Pipe()
 	{
 		GameObject pipe = new GameObject("Pipe");
@@ -123,6 +131,13 @@ public static class Scenes
 		GameObject up = Make("PipeUp", pipe, 0, 1350);
 		Box(up, 100, 2000, true);
 		up.AddComponent<PipeFlappyJew>();
+		for (int i = 0; i < 2; i++)
+		{
+			GameObject book = Make("Book", pipe, 60 * i - 30, 230);
+			book.tag = "Book";
+			Box(book, 40, 40, true);
+			book.AddComponent<BookFlappyJew>();
+		}
 		return pipe;
 	}
 
@@ -158,6 +173,19 @@ public static class Scenes
 		Box(door, 20, 2000, true);
 		door.AddComponent<tk2dSpriteAnimator>();
 		door.AddComponent<TimeMachineDoorFlappyJew>();
+	}
+
+	/// <summary>Taps the jump button when the player sinks below the middle of the next pipe's gap or the next hala.</summary>
+	public static bool Fly()
+	{
+		Transform player = GameObject.Find("Player").transform;
+		float x = player.position.x, y = player.position.y;
+		var next = GameObject.FindGameObjectsWithTag("Pipe").Select(p => p.transform.position + new Vector3(0, 200))
+			.Concat(GameObject.FindGameObjectsWithTag("Hala").Select(h => h.transform.position))
+			.Where(p => p.x + 80 > x).OrderBy(p => p.x).ToList();
+		if (next.Count == 0 || y > next[0].y - 40 || player.GetComponent<CharacterController>().velocity.y > 0) return false;
+		Host.Tap(GameObject.Find("JumpButton"));
+		return true;
 	}
 
 	/// <summary>The level select: a button per level with its lock sprite and three stars, and the open-level marker.</summary>

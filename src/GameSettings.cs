@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Persistent settings object: the Music switch and the looped background track on its AudioSource.
+/// Persistent settings object: the Music switch and the looped background track on its AudioSource; a track
+/// that is already playing is not restarted.
 /// </summary>
 public class GameSettings : MonoBehaviour {
 
@@ -38,7 +39,11 @@ public class GameSettings : MonoBehaviour {
 			audio.Stop();
 			return;
 		}
-		audio.clip = Resources.Load<AudioClip>(path);
+		AudioClip clip = Resources.Load<AudioClip>(path);
+		if (audio.isPlaying && audio.clip == clip) {
+			return;
+		}
+		audio.clip = clip;
 		audio.loop = true;
 		audio.Play();
 	}

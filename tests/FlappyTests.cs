@@ -127,13 +127,12 @@ public class FlappyTests : GameTest
 	}
 
 	[Fact]
-	public void F5_TheDoorEndsTheLevelWithTheEndMenu()
+	public void F5_FlyingThroughTheBooksToTheDoorEndsTheLevelWithTheEndMenu()
 	{
 		GameObject player = Open();
 		Go();
-		for (int i = 0; i < 18; i++) ScoreFlappyJew.Instance.CollectBook();
-		player.transform.position = new Vector3(8950, Scenes.Ground + 38.85f, 0);
-		Assert.True(Until(() => !GameCameraFlappyJew.Instance.enableZoom, 1));
+		Assert.True(Until(() => { Scenes.Fly(); return player.transform.position.x > 9010; }, 30));
+		Assert.False(GameCameraFlappyJew.Instance.enableZoom);
 		Host.Tap(GameObject.Find("JumpButton"));
 		Host.Frame();
 		Assert.True(Rise(player) <= 0);
@@ -141,15 +140,16 @@ public class FlappyTests : GameTest
 		Host.Seconds(4.9f);
 		Assert.False(Shown("MenuEnd"));
 		Assert.True(Until(() => Shown("MenuEnd"), 0.2f));
-		Assert.Equal("Score: 0", GameObject.Find("EndScore").GetComponent<tk2dTextMesh>().text);
+		Assert.Equal("Score: 40", GameObject.Find("EndScore").GetComponent<tk2dTextMesh>().text);
 		Assert.Equal("18/18", GameObject.Find("EndBooksCount").GetComponent<tk2dTextMesh>().text);
-		Assert.Equal("0/3", GameObject.Find("EndHalasCount").GetComponent<tk2dTextMesh>().text);
+		Assert.Equal("2/3", GameObject.Find("EndHalasCount").GetComponent<tk2dTextMesh>().text);
 		Assert.True(Shown("MenuEnd/EndStar1") && !Shown("MenuEnd/EndStar2") && Shown("MenuEnd/EndStar3"));
 		Assert.True(Shown("MenuEnd/EndNextLevel"));
 		Assert.Equal(1, PlayerPrefs.GetInt("Level02"));
 		Assert.Equal(1, PlayerPrefs.GetInt("TopScoreLevel1"));
 		Assert.Equal(18, Unibiller.GetCurrencyBalance("book"));
 		Assert.Equal("{\"Star1\": \"True\", \"Star2\": \"False\", \"Star3\": \"True\"}", PlayerPrefs.GetString("Mission1"));
+		Assert.Equal(18, GameSettings.Instance.audio.Played.Count(c => c.name == "Book"));
 		Assert.Contains("Finish", GA.Events);
 		Assert.Empty(Host.Errors);
 	}

@@ -73,6 +73,7 @@ public class MenuTests : GameTest
 		Unibiller.CreditBalance("book", books);
 		Play(("Store", () =>
 		{
+			Scenes.Store();
 			Scenes.Text("BooksBalance");
 			GameObject window = Scenes.Make("BuyEndlessMode", null, 0, 930);
 			Scenes.Text("Text", window);
@@ -277,7 +278,7 @@ public class MenuTests : GameTest
 	[Fact]
 	public void M9_StoreData_UpgradesStopAtTheirCapsAndANewStoreDataReadsThemBack()
 	{
-		Play(("Store", () => { }));
+		Play(("Store", Scenes.Store));
 		StoreData data = StoreData.Instance;
 		for (int i = 0; i < 6; i++)
 		{
@@ -297,11 +298,14 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void M10_DeleteAllData_EmptiesPrefsAndReloadsTheScene()
+	public void M10_DeleteAllData_EmptiesPrefsAndReloadsTheSceneWithDefaults()
 	{
 		Unibiller.CreditBalance("book", 700);
 		PlayerPrefs.SetInt("Level02", 1);
-		Play(("MainScreen", () => Scenes.Make("Delete").AddComponent<DeleteAllData>()));
+		PlayerPrefs.SetInt("EndlessScore", 777);
+		Play(("MainScreen", () => { Scenes.Store(); Scenes.Make("Delete").AddComponent<DeleteAllData>(); }));
+		StoreData.Instance.KickUnlock = true;
+		StoreData.Instance.TotalLives = 2;
 		StoreData.Instance.SaveStoreData();
 		DeleteAllData delete = Get<DeleteAllData>("Delete");
 		delete.DeleteData();
@@ -310,6 +314,9 @@ public class MenuTests : GameTest
 		Assert.Equal("MainScreen", Application.loadedLevelName);
 		Assert.False(PlayerPrefs.HasKey("Level02") || PlayerPrefs.HasKey("StoreData"));
 		Assert.Equal(0, Books);
+		Assert.False(StoreData.Instance.KickUnlock);
+		Assert.Equal(1, StoreData.Instance.TotalLives);
+		Assert.Equal(0, EndlessHighScore.Instance.EndlessScore);
 		Assert.Empty(Host.Errors);
 	}
 
@@ -317,7 +324,8 @@ public class MenuTests : GameTest
 	public void M11_SmallScreens_CreditsFriendPickerImageLoadingLevelNumberAndQuit()
 	{
 		string asked = null;
-		Host.Network = url => { asked = url; return new byte[] { 1 }; };
+		byte[] png = { 0x89, 0x50, 0x4E, 0x47, 0x0D, 0x0A, 0x1A, 0x0A, 0, 0, 0, 13, 0x49, 0x48, 0x44, 0x52, 0, 0, 0, 120, 0, 0, 0, 80 };
+		Host.Network = url => { asked = url; return png; };
 		Texture2D loading = new Texture2D(1024, 768);
 		Screen.orientation = ScreenOrientation.Portrait;
 		At("Level01", ("LevelsMenu", () => { }), ("Level01", () =>
@@ -341,7 +349,8 @@ public class MenuTests : GameTest
 		Send("Friends", "OpenDialog");
 		Assert.Equal(1, FacebookSNS.Instance().FriendPickerRequests);
 		Sprite sprite = Get<SpriteRenderer>("Image").sprite;
-		Assert.Equal(asked, sprite.texture.name);
+		Assert.Contains("index.php", asked);
+		Assert.Equal((120, 80), (sprite.texture.width, sprite.texture.height));
 		Assert.Equal(new Rect(0, 0, 50, 50), sprite.rect);
 		Assert.Equal("Level 1", Get<tk2dTextMesh>("LevelNumber").CommittedText);
 		Assert.Equal(ScreenOrientation.LandscapeLeft, Screen.orientation);
@@ -353,6 +362,16 @@ public class MenuTests : GameTest
 		Host.Frame();
 		Assert.Equal(new Texture[] { loading }, Host.Drawn);
 		Assert.Equal("Level02", Application.loadedLevelName);
+		Assert.Empty(Host.Errors);
+	}
+
+	[Fact]
+	public void ShowImage_WithoutAnAnswerShowsTheErrorTexture()
+	{
+		Play(("Level01", () => Scenes.Make("Image").AddComponent<SpriteRenderer>().gameObject.AddComponent<ShowImage>()));
+		Host.Frame();
+		Texture2D texture = Get<SpriteRenderer>("Image").sprite.texture;
+		Assert.Equal((8, 8), (texture.width, texture.height));
 		Assert.Empty(Host.Errors);
 	}
 

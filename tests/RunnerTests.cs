@@ -6,13 +6,6 @@ using Xunit;
 /// <summary>The runner level's jobs (R1–R11 of JOBS.md), then the rules they rest on.</summary>
 public class RunnerTests : GameTest
 {
-	/// <summary>Counts the GoToAngel messages the angel sends.</summary>
-	class Pulled : MonoBehaviour
-	{
-		public int calls;
-		void GoToAngel() { calls++; }
-	}
-
 	static PlayerController PC { get { return PlayerController.Instance; } }
 	static Vector3 At { get { return Player.Instance.transform.position; } }
 	static string Clip { get { return Player.Instance.playerAnimation.CurrentClip.name; } }
@@ -25,13 +18,14 @@ public class RunnerTests : GameTest
 	/// <summary>Run(), then waits out the little hop the first running frame makes, so the player is on the ground.</summary>
 	static void Go(bool endless = false, Action extra = null) { Run(endless, extra); Until(() => PC.controller.isGrounded, 1); }
 
-	/// <summary>A hay bale at x, y: a Rigidbody parent (gravity off) with the HayAir trigger, tall so the falling bale meets the player.</summary>
+	/// <summary>A hay bale at x, y: a Rigidbody (gravity off) with its solid 60x60 box, and the HayAir trigger on a child about its size.</summary>
 	static GameObject Bale(float x, float y)
 	{
 		GameObject bale = Scenes.Make("Hay", null, x, y);
 		bale.AddComponent<Rigidbody>().useGravity = false;
+		Scenes.Box(bale, 60, 60, false);
 		GameObject air = Scenes.Make("HayAir", bale, x, y);
-		Scenes.Box(air, 60, 4000, true);
+		Scenes.Box(air, 64, 64, true);
 		air.AddComponent<HayAir>();
 		return bale;
 	}
@@ -171,6 +165,8 @@ public class RunnerTests : GameTest
 		Assert.False(bale.GetComponent<Rigidbody>().useGravity);
 		Reach(210);
 		Assert.True(bale.GetComponent<Rigidbody>().useGravity);
+		Assert.True(Until(() => bale.transform.position.y == Scenes.Ground + 30, 1));
+		Assert.True(At.x < 800);
 		Assert.True(Until(() => Score.Instance.life == 2, 3));
 		Assert.Equal("StumbleFull", Clip);
 		Assert.True(GameObject.Find("Blood").renderer.enabled);
@@ -207,21 +203,24 @@ public class RunnerTests : GameTest
 	}
 
 	[Fact]
-	public void R6_CollectAddsPointsWithPopupsAndTheHudShowsTotals()
+	public void R6_BooksHalasAndCollectAddPointsWithPopupsAndTheHudShowsTotals()
 	{
 		Go();
+		GameObject book = GameObject.FindGameObjectsWithTag("Book")[0], hala = GameObject.FindGameObjectsWithTag("Hala")[0];
+		book.transform.position = At + new Vector3(100, 0, 0);
+		hala.transform.position = At + new Vector3(200, 0, 0);
+		Assert.True(Until(() => !hala, 1));
+		Assert.False(book);
+		Assert.True(Shown("Score20(Clone)") && Shown("HalaExplode(Clone)") && Heard("Book") && Heard("Kosher"));
 		string[] keys = { "Score10", "Score20", "Score25", "Score50", "Score75", "Score100", "Score250", "Score30" };
 		foreach (string key in keys) Score.Instance.Collect(key, 100, 100, Quaternion.identity);
-		Score.Instance.CollectBook();
-		Score.Instance.CollectHala();
-		Score.Instance.CollectHala();
 		Host.Frame();
-		Assert.Equal(530, Score.Instance.score);
+		Assert.Equal(550, Score.Instance.score);
 		Assert.True(keys.Take(7).All(k => Shown(k + "(Clone)")));
 		Assert.False(Shown("Score30(Clone)"));
-		Assert.Equal("Score: 530", Text("tk2dCameraGui/Score"));
+		Assert.Equal("Score: 550", Text("tk2dCameraGui/Score"));
 		Assert.Equal("1/2", Text("BooksNum"));
-		Assert.Equal("2/2", Text("HalasNum"));
+		Assert.Equal("1/2", Text("HalasNum"));
 		Assert.Empty(Host.Errors);
 	}
 
@@ -259,7 +258,7 @@ public class RunnerTests : GameTest
 	}
 
 	[Fact]
-	public void R9_HandOfGodLiftsCarriesAndDropsOverGround()
+	public void R9_HandOfGodLiftsCarriesWithTheButtonsAwayAndDropsOverGround()
 	{
 		Go();
 		StorePrices.Instance.distanceRegularHandOfGod = 1000;
@@ -270,6 +269,9 @@ public class RunnerTests : GameTest
 		float start = hand.transform.position.x;
 		Host.Frames(25);
 		Assert.True(At.y > 60 && At.z == -100);
+		Tap("JumpButton");
+		Tap("SlideButton");
+		Assert.Equal("Hang", Clip);
 		Assert.True(Until(() => Clip == "Dive", 3));
 		Assert.InRange(hand.transform.position.x - start, 1000, 1100);
 		Assert.True(Until(() => PC.controller.isGrounded, 2));
@@ -279,27 +281,33 @@ public class RunnerTests : GameTest
 	}
 
 	[Fact]
-	public void R10_AngelOfBooksPullsBooksThenLeaves()
+	public void R10_AngelOfBooksPullsBooksAndHalasInThenLeaves()
 	{
-		Pulled book = null, stone = null;
+		GameObject book = null, hala = null, stone = null;
 		Go(false, () =>
 		{
 			StorePrices.Instance.distanceRegularMagnet = 1000;
 			GameSettings.Instance.StartLevelAudio(2);
-			Scenes.Make("Angel", null, 0, 150).AddComponent<AngelOfBooks>();
-			book = Scenes.Box(Scenes.Make("Book", null, 1000, 150), 40, 40, true).gameObject.AddComponent<Pulled>();
-			stone = Scenes.Box(Scenes.Make("Stone", null, 1000, 150), 40, 40, true).gameObject.AddComponent<Pulled>();
+			Scenes.Box(Scenes.Make("AngelOfBooks(Clone)", null, 0, 150), 100, 100, true).gameObject.AddComponent<AngelOfBooks>();
+			book = GameObject.FindGameObjectsWithTag("Book")[0];
+			book.transform.position = new Vector3(1000, 450, 0);
+			hala = GameObject.FindGameObjectsWithTag("Hala")[0];
+			hala.transform.position = new Vector3(1100, 450, 0);
+			stone = Scenes.Make("Stone", null, 1000, 450);
+			Scenes.Box(stone, 40, 40, true).gameObject.AddComponent<Book>();
 		});
 		AudioSource music = GameObject.Find("GameSettings").audio;
 		Assert.Equal("AngelOfBooksBg", music.clip.name);
 		Assert.True(Heard("AngelOfBooks"));
-		Reach(700);
-		Assert.True(book.calls > 0);
-		Assert.Equal(0, stone.calls);
+		Assert.True(Until(() => !book && !hala, 4));
+		Assert.Equal(1, Score.Instance.books);
+		Assert.Equal(new[] { 1, 20 }, new[] { Score.Instance.halas, Score.Instance.score });
+		Assert.Equal(new Vector3(1000, 450, 0), stone.transform.position);
 		Assert.True(Until(() => music.clip.name == "Background2", 5));
-		Assert.True(music.isPlaying && music.loop);
 		Host.Seconds(1.5f);
-		Assert.False(Shown("Angel"));
+		Assert.True(music.isPlaying && music.loop);
+		Assert.Equal(2, music.Played.Count(c => c.name == "Background2"));
+		Assert.False(Shown("AngelOfBooks(Clone)"));
 		Assert.Empty(Host.Errors);
 	}
 

@@ -35,7 +35,7 @@ public abstract class GameTest
 		return player;
 	}
 
-	/// <summary>A runner level: the shared level objects with the runner's scripts, books and halas.</summary>
+	/// <summary>A runner level: the shared level objects with the runner's scripts, two books and two halas high above the run.</summary>
 	protected static void Runner(bool endless)
 	{
 		GameObject player = Scenes.Level(endless);
@@ -51,10 +51,14 @@ public abstract class GameTest
 		Scenes.Make("PowerBar");
 		Scenes.Make("Books");
 		Scenes.Make("Halas");
+		Transform explode = ((GameObject)Resources.Load("PrefabEffects/HalaExplode")).transform;
 		for (int i = 0; i < 2; i++)
 		{
-			Scenes.Make("Book", null, 3000 + 100 * i, 2000).tag = "Book";
-			Scenes.Make("Hala", null, 3000 + 100 * i, 2000).tag = "Hala";
+			GameObject book = Scenes.Make("Book", null, 3000 + 100 * i, 2000), hala = Scenes.Make("Hala", null, 3000 + 100 * i, 2000);
+			book.tag = "Book";
+			hala.tag = "Hala";
+			Scenes.Box(book, 40, 40, true).gameObject.AddComponent<Book>();
+			Scenes.Box(hala, 40, 40, true).gameObject.AddComponent<Hala>().HalaExplode = explode;
 		}
 	}
 

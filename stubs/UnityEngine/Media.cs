@@ -35,12 +35,12 @@ namespace UnityEngine
 		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) { return new Sprite { texture = texture, rect = rect, name = texture.name }; }
 	}
 
-	/// <summary>A screen-space button image; HitTest is a point inside pixelInset.</summary>
+	/// <summary>A screen-space button image; HitTest is a point inside pixelInset moved by the position (fractions of the view) times the screen size.</summary>
 	public class GUITexture : Behaviour
 	{
 		public Texture texture;
 		public Rect pixelInset;
-		public bool HitTest(Vector3 screenPosition) { return pixelInset.Contains(screenPosition); }
+		public bool HitTest(Vector3 screenPosition) { return pixelInset.Contains(screenPosition - new Vector3(transform.position.x * Screen.width, transform.position.y * Screen.height, 0)); }
 	}
 
 	public class AudioClip : Object { }

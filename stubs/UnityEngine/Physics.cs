@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine (UnityEngine), not the engine itself: physics kept plain and 2D (x and y;
 // z is ignored). Colliders are boxes around their object's position; a CharacterController lands on solid
-// boxes; triggers send OnTriggerEnter when two colliders start to overlap; a Rigidbody with gravity falls.
+// boxes; triggers send OnTriggerEnter when two colliders start to overlap; a Rigidbody with gravity falls
+// until its solid box lands on another.
 using System;
 using System.Collections.Generic;
 
@@ -85,7 +86,7 @@ namespace UnityEngine
 
 		static List<Collider> Colliders() { return Host.Components<Collider>().FindAll(c => c.enabled); }
 
-		internal static IEnumerable<BoxCollider> Solids() { return Host.Components<BoxCollider>().FindAll(b => b.enabled && !b.isTrigger); }
+		internal static List<BoxCollider> Solids() { return Host.Components<BoxCollider>().FindAll(b => b.enabled && !b.isTrigger); }
 
 		/// <summary>Bodies with gravity fall; then colliders that start to overlap, one of them a trigger, get OnTriggerEnter.</summary>
 		internal static void Step()
@@ -94,7 +95,10 @@ namespace UnityEngine
 				if (body.useGravity)
 				{
 					body.velocity = body.velocity + gravity * Time.deltaTime;
+					BoxCollider own = Solids().Find(b => b.gameObject == body.gameObject);
+					float bottom = own == null ? 0 : own.Box()[1];
 					body.transform.position = body.transform.position + body.velocity * Time.deltaTime;
+					if (own != null) Land(body, own, bottom);
 				}
 			List<Collider> colliders = Colliders();
 			HashSet<(Collider, Collider)> now = new HashSet<(Collider, Collider)>();
@@ -112,6 +116,21 @@ namespace UnityEngine
 				}
 			touching.Clear();
 			touching.UnionWith(now);
+		}
+
+		/// <summary>A falling body whose solid box passed the top of another solid box below it is set on that top and stops.</summary>
+		static void Land(Rigidbody body, BoxCollider own, float bottom)
+		{
+			float[] a = own.Box();
+			float top = float.MinValue;
+			foreach (BoxCollider box in Solids())
+			{
+				float[] b = box.Box();
+				if (box.gameObject != body.gameObject && a[0] < b[2] && b[0] < a[2] && bottom >= b[3] - 0.001f && a[1] <= b[3]) top = Math.Max(top, b[3]);
+			}
+			if (top == float.MinValue) return;
+			body.transform.position = body.transform.position + new Vector3(0, top - a[1], 0);
+			body.velocity = Vector3.zero;
 		}
 
 		static void Enter(Collider self, Collider other)

@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine (UnityEngine), not the engine itself: time, input, scenes, saved prefs,
 // resources, the network, the log, random numbers, the screen and the immediate-mode GUI, kept plain.
 using System;
+using System.Buffers.Binary;
 using System.Collections.Generic;
 using System.Text;
 
@@ -123,7 +124,15 @@ namespace UnityEngine
 		}
 
 		public string text { get { return body == null ? "" : Encoding.UTF8.GetString(body); } }
-		public Texture2D texture { get { return new Texture2D(0, 0) { name = url }; } }
+		/// <summary>Made from the answer: a PNG gives a texture of the size its header says; anything else the 8x8 "?" error texture.</summary>
+		public Texture2D texture
+		{
+			get
+			{
+				bool png = body != null && body.Length >= 24 && body.AsSpan(0, 8).SequenceEqual(new byte[] { 0x89, 0x50, 0x4E, 0x47, 0x0D, 0x0A, 0x1A, 0x0A });
+				return png ? new Texture2D(BinaryPrimitives.ReadInt32BigEndian(body.AsSpan(16)), BinaryPrimitives.ReadInt32BigEndian(body.AsSpan(20))) : new Texture2D(8, 8);
+			}
+		}
 	}
 
 	public static class Debug
