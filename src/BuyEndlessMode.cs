@@ -83,8 +83,7 @@ public class BuyEndlessMode : MonoBehaviour
 			}
 			else 
 			{
-				// Handlers are added on each attempt and each is removed only by its own callback,
-				// so repeated attempts can stack handlers.
+				// Handlers are added on each attempt; either answer removes both, so they never stack.
 				Unibiller.onPurchaseComplete += onPurchased;
 				Unibiller.onPurchaseFailed += onFail;
 				Unibiller.initiatePurchase(StorePrices.Instance.books2000);
@@ -110,12 +109,14 @@ public class BuyEndlessMode : MonoBehaviour
         BooksBalance.Commit();
         
 		Unibiller.onPurchaseComplete -= onPurchased;
+		Unibiller.onPurchaseFailed -= onFail;
 	}
 	
 	void onFail(PurchasableItem item)
 	{
 		Debug.Log("Purchase failed: " + item.Id);
 		Unibiller.onPurchaseFailed -= onFail;
+		Unibiller.onPurchaseComplete -= onPurchased;
 	}
     
     //Closes window.

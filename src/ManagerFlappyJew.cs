@@ -93,6 +93,7 @@ public class ManagerFlappyJew : MonoBehaviour
     {
         if (Input.GetKeyDown(KeyCode.Escape))
         {
+            Time.timeScale = 1;
             if (endless)
             {
                 Application.LoadLevel("MainScreen");
@@ -163,7 +164,9 @@ public class ManagerFlappyJew : MonoBehaviour
     }
     void RestartLevel()
     {
-        // Reloading the current scene index resets all level state.
+        // Reloading the current scene index resets all level state; the time scale outlives the
+        // load, so a pause is undone first.
+        Time.timeScale = 1;
         Application.LoadLevel(Application.loadedLevel);
     }
     public void StartMenuDead()

@@ -190,11 +190,12 @@ public class Player : MonoBehaviour {
 
 		playerAnimation.Play("Jump");
 
-		// After a slide only the hitbox is restored and AnimationCompleted is left as it was, so
-		// Jump ending may not lead back to Run.
+		// After a slide the hitbox is restored too; either way Jump ending leads back to Run, not
+		// to a slide clip's handler.
 		if(wasSlideSetPosition)
 		{
 			setRunBoundBox();
+			playerAnimation.AnimationCompleted = RunCompleteDelegate;
 
 		}
 		else

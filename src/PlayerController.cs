@@ -257,12 +257,12 @@ public class PlayerController : MonoBehaviour
 							moveDirection = new Vector2(StumbleSpeed, 0);
 							
 							// At 1.8 this gives 1.8, 1.6, 1.4 and so on; once it goes below zero
-							// the stumble ends and the speed resets to 1.
+							// the stumble ends and the speed resets to 1.8 for the next one.
 							StumbleSpeed -= 0.2f;
 							if(StumbleSpeed < 0)
 							{
 								Stumble = false;
-								StumbleSpeed = 1;
+								StumbleSpeed = 1.8f;
 							}
 						}
 						
@@ -749,7 +749,7 @@ public class PlayerController : MonoBehaviour
 		Player.Instance.Dive();
 		GuiButtonsSlide.Instance.SlideUp();
 		// After HandOfGod ends this only clears playerCantDie 2 seconds later; it does not set it.
-		StartCoroutine(SetPlayerCantDie());
+		StartCoroutine("SetPlayerCantDie");
 	}
 	
 	//Player Can't Die
@@ -757,7 +757,9 @@ public class PlayerController : MonoBehaviour
 	{
 		playerCantDie = true;
 		
-		StartCoroutine(SetPlayerCantDie());
+		// A running timer is stopped first, so it can't cut this new spell short.
+		StopCoroutine("SetPlayerCantDie");
+		StartCoroutine("SetPlayerCantDie");
 	}
 	
 	//Player Can't Die

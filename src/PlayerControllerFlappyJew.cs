@@ -184,13 +184,13 @@ public class PlayerControllerFlappyJew : MonoBehaviour
 						moveDirection = new Vector2(1f, 0f);
 						// Stumbling starts at 1.8x speed and loses 0.2 per grounded frame: 1.8,
 						// 1.6, ... until below zero after about ten frames, then Stumble clears
-						// and StumbleSpeed resets to 1.
+						// and StumbleSpeed resets to 1.8 for the next one.
 						if (Stumble) {
 							moveDirection = new Vector2(StumbleSpeed, 0f);
 							StumbleSpeed -= 0.2f;
 							if(StumbleSpeed < 0f) {
 								Stumble = false;
-								StumbleSpeed = 1f;
+								StumbleSpeed = 1.8f;
 							}
 						}
 						moveDirection *= speed;
@@ -605,17 +605,18 @@ public class PlayerControllerFlappyJew : MonoBehaviour
 		hang = false;
 		PlayerFlappyJew.Instance.Dive();
 		GuiButtonsSlide.Instance.SlideUp();
- 		StartCoroutine(SetPlayerCantDie());
+ 		StartCoroutine("SetPlayerCantDie");
 	}
 	
 	public void StartPlayerCantDie() {
  		playerCantDie = true;
-		StartCoroutine(SetPlayerCantDie());
+		StopCoroutine("SetPlayerCantDie");
+		StartCoroutine("SetPlayerCantDie");
 	}
 	
 	/// <summary>
-	/// Clears playerCantDie 2 s after it starts; overlapping calls each clear it on their own
-	/// timer.
+	/// Clears playerCantDie 2 s after it starts; StartPlayerCantDie stops a running one first, so
+	/// a new spell lasts its full 2 s.
 	/// </summary>
 	public IEnumerator SetPlayerCantDie() {
 		yield return new WaitForSeconds(2f);

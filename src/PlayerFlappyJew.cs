@@ -195,10 +195,11 @@ public class PlayerFlappyJew : MonoBehaviour {
 		PlayerControllerFlappyJew.Instance.EnableKeys();		
 		playerAnimation.Play("Jump");		
 		
-		// After a slide the collider is restored here, and no run callback is set on this path.
+		// After a slide the collider is restored here too; either way Jump ending leads back to Run.
 		if(wasSlideSetPosition)
 			{
 				setRunBoundBox();				
+				playerAnimation.AnimationCompleted = RunCompleteDelegate; 
 			}
 		else{
 			playerAnimation.AnimationCompleted = RunCompleteDelegate; 

@@ -55,6 +55,7 @@ public class PopUpTrigger : MonoBehaviour {
 				if (Input.GetTouch(i).phase == TouchPhase.Began) 
 				{
 					ShowMe = false;
+					canClose = false;
 					PlayerController.Instance.PopUp = false;
 					PopUp.SetActive(false);		
 					PlayerController.Instance.run = true;

@@ -1,5 +1,6 @@
 // Stand-in for the Unibill billing plug-in. It is not the real plug-in: currency balances live in
-// PlayerPrefs, and a purchase never goes through by itself (initiatePurchase answers unpaid).
+// PlayerPrefs, and a purchase never goes through by itself (initiatePurchase answers unpaid unless
+// a test paid for it).
 using System;
 using UnityEngine;
 
@@ -23,6 +24,7 @@ public static class Unibiller
             onBillerReady = null;
             onPurchaseComplete = null;
             onPurchaseFailed = null;
+            paidCurrency = null;
         };
     }
 
@@ -55,18 +57,30 @@ public static class Unibiller
         return true;
     }
 
-    // No payment is ever made here: the purchase fails.
+    private static string paidCurrency;
+    private static int paidAmount;
+
+    // No payment is made here: the purchase fails, unless a test paid for it with PayNextPurchase.
     public static void initiatePurchase(string itemId)
     {
+        if (paidCurrency != null)
+        {
+            CreditBalance(paidCurrency, paidAmount);
+            paidCurrency = null;
+            if (onPurchaseComplete != null)
+                onPurchaseComplete(new PurchasableItem(itemId));
+            return;
+        }
         Debug.Log("Unibill: purchase of " + itemId + " not paid");
         if (onPurchaseFailed != null)
             onPurchaseFailed(new PurchasableItem(itemId));
     }
 
-    // Only tests call this: it stands for a payment the test makes, and raises onPurchaseComplete.
-    public static void CompletePurchase(string itemId)
+    // Only tests call this: it stands for a payment the test makes for the next purchase, which
+    // credits the pack's currency before onPurchaseComplete.
+    public static void PayNextPurchase(string currency, int amount)
     {
-        if (onPurchaseComplete != null)
-            onPurchaseComplete(new PurchasableItem(itemId));
+        paidCurrency = currency;
+        paidAmount = amount;
     }
 }

@@ -176,13 +176,19 @@ public class FlappyTests : GameTest
 		Host.Frame();
 		Assert.False(player);
 		player = GameObject.Find("Player");
+		Host.Key(KeyCode.P);
+		Host.Frame();
 		Host.Key(KeyCode.R);
 		Host.Frame();
 		Assert.False(player);
 		Assert.Equal(1, Application.loadedLevel);
+		Assert.Equal(1, Time.timeScale);
+		Host.Key(KeyCode.P);
+		Host.Frame();
 		Host.Key(KeyCode.Escape);
 		Host.Frame();
 		Assert.Equal("LevelsMenu", Application.loadedLevelName);
+		Assert.Equal(1, Time.timeScale);
 		Assert.Empty(Host.Errors);
 	}
 

@@ -479,8 +479,10 @@ public class MenuTests : GameTest
 		Assert.Equal(3000, Books);
 		Assert.False(StoreData.Instance.EndlessModeOpen);
 		Assert.True(shop);
-		Unibiller.CreditBalance("book", 2000);
-		Unibiller.CompletePurchase("books2000");
+		shop.Buy();
+		Unibiller.PayNextPurchase("book", 2000);
+		shop.Buy();
+		Assert.Equal(1, Host.Logs.Count(l => l == "Purchase completed: books2000"));
 		Assert.Equal("Unlock", Text("BuyEndlessMode/Text"));
 		Assert.Equal("Balance: 5000", Get<tk2dTextMesh>("BooksBalance").CommittedText);
 		Assert.Contains("UnlockEndless:BuyBooksPack:Confirm", GA.Events);

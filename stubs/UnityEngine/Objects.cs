@@ -181,6 +181,22 @@ namespace UnityEngine
 			return c;
 		}
 
+		/// <summary>Starts the named IEnumerator method; StopCoroutine with the name stops it.</summary>
+		public Coroutine StartCoroutine(string methodName)
+		{
+			IEnumerator routine = (IEnumerator)GetType().GetMethod(methodName, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic).Invoke(this, null);
+			Coroutine c = StartCoroutine(routine);
+			c.method = methodName;
+			return c;
+		}
+
+		/// <summary>Stops the coroutines started by this method name.</summary>
+		public void StopCoroutine(string methodName)
+		{
+			foreach (Coroutine c in routines) if (c.method == methodName) c.done = true;
+			routines.RemoveAll(c => c.done);
+		}
+
 		public void StopAllCoroutines()
 		{
 			foreach (Coroutine c in routines) c.done = true;
@@ -199,6 +215,7 @@ namespace UnityEngine
 	public sealed class Coroutine : YieldInstruction
 	{
 		internal IEnumerator routine;
+		internal string method;
 		internal object waiting;
 		internal double resumeAt;
 		internal int frame;
