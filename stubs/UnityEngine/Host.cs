@@ -209,7 +209,7 @@ namespace UnityEngine
 			foreach (Transform child in g.transform.children) StopRoutines(child.gameObject);
 		}
 
-		/// <summary>Calls a Unity message or SendMessage target by reflection, whatever its visibility; false when the script has none.</summary>
+		/// <summary>Calls a Unity message or SendMessage target by reflection, whatever its visibility; false when the script has none. A coroutine it starts keeps the method name, for StopCoroutine.</summary>
 		internal static bool Send(MonoBehaviour b, string message, object arg = null)
 		{
 			Type type = b.GetType();
@@ -225,7 +225,7 @@ namespace UnityEngine
 			try
 			{
 				object result = method.Invoke(b, method.GetParameters().Length == 1 ? new[] { arg } : null);
-				if (result is IEnumerator routine) b.StartCoroutine(routine);
+				if (result is IEnumerator routine) b.StartCoroutine(routine).method = message;
 			}
 			catch (TargetInvocationException e)
 			{

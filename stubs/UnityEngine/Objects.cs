@@ -181,14 +181,8 @@ namespace UnityEngine
 			return c;
 		}
 
-		/// <summary>Starts the named IEnumerator method; StopCoroutine with the name stops it.</summary>
-		public Coroutine StartCoroutine(string methodName)
-		{
-			IEnumerator routine = (IEnumerator)GetType().GetMethod(methodName, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic).Invoke(this, null);
-			Coroutine c = StartCoroutine(routine);
-			c.method = methodName;
-			return c;
-		}
+		/// <summary>Starts the named IEnumerator method as a message is sent; StopCoroutine with the name stops it.</summary>
+		public void StartCoroutine(string methodName) { Host.Send(this, methodName); }
 
 		/// <summary>Stops the coroutines started by this method name.</summary>
 		public void StopCoroutine(string methodName)
