@@ -17,9 +17,9 @@ public class GameSettings : MonoBehaviour {
 		DontDestroyOnLoad(gameObject);
 	}
 
-	public void StartLevelAudio (int n) {
-		levelAudio = n;
-		PlayBackground("Sound/Background" + n);
+	public void StartLevelAudio (int track) {
+		levelAudio = track;
+		PlayBackground("Sound/Background" + track);
 	}
 
 	public void StopLevelAudio () {

@@ -10,7 +10,7 @@ public class HayAir : MonoBehaviour {
     private bool HayDestroyed;
     private Transform Hay;
 
-    private Vector3 distnceToPlayer;
+    private Vector3 distanceToPlayer;
     private bool HayPushed;
 
     private Rigidbody HayGravity;
@@ -27,10 +27,10 @@ public class HayAir : MonoBehaviour {
 
     void Update()
     {
-        distnceToPlayer = transform.position - Player.Instance.transform.position;
+        distanceToPlayer = transform.position - Player.Instance.transform.position;
 
         // A negative x gap also passes, so a bale already behind the player falls too.
-        if (distnceToPlayer.x < 700 && !HayPushed)
+        if (distanceToPlayer.x < 700 && !HayPushed)
         {
             HayPushed = true;
             HayGravity.useGravity = true;

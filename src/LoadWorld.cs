@@ -53,7 +53,7 @@ public class LoadWorld : MonoBehaviour {
 	private void CheckUserLoggedIn() {
 		//Check Logged In
 		if (!InitFacebook.Instance.userLoggedInArived) {
-			StartCoroutine (WaitAndFn ());
+			StartCoroutine (WaitAndCheckUserLoggedIn ());
 			return;
 		} else {
 			if (InitFacebook.Instance.userLoggedIn){
@@ -68,7 +68,7 @@ public class LoadWorld : MonoBehaviour {
 		}
 	}
 	
-	private IEnumerator WaitAndFn() {
+	private IEnumerator WaitAndCheckUserLoggedIn() {
 		yield return new WaitForSeconds(1f);
 		CheckUserLoggedIn ();
 	}

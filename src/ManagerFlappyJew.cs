@@ -282,10 +282,10 @@ public class ManagerFlappyJew : MonoBehaviour
                 LeaderBoardAPI.Instance.SaveScore(Application.loadedLevel.ToString(), ScoreFlappyJew.Instance.score.ToString());
             }
         }
-        StartCoroutine(StartMenuEndEnumerator1());
+        StartCoroutine(ShowMenuEndEnumerator());
     }
 
-    IEnumerator StartMenuEndEnumerator1()
+    IEnumerator ShowMenuEndEnumerator()
     {
         yield return new WaitForSeconds(5f);
         // Next Level is shown only when another playable level follows. Counting from the total
@@ -305,9 +305,9 @@ public class ManagerFlappyJew : MonoBehaviour
         MissionLoaderFlappyJew.Instance.CheckMission();
         Sound.Instance.PlayAudioEndLevel();
         MenuEnd.SetActive(true);
-        StartCoroutine(StartMenuEndEnumerator2());
+        StartCoroutine(MazalTovEnumerator());
     }
-    IEnumerator StartMenuEndEnumerator2()
+    IEnumerator MazalTovEnumerator()
     {
         yield return new WaitForSeconds(1f);
         Sound.Instance.PlayAudioMazalTov();

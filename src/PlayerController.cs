@@ -48,7 +48,7 @@ public class PlayerController : MonoBehaviour
 
 	//Tracking Jump Direction
 	public string jumpDirection;
-	private float playerPostionY;
+	private float playerPositionY;
 	
 	//Animations in Game
 	public bool shouldShake;
@@ -179,7 +179,7 @@ public class PlayerController : MonoBehaviour
 		controller = GetComponent<CharacterController>();
 		// Seeds the previous height so the first checkJumpDirection call compares against the real
 		// start position.
-		playerPostionY = transform.position.y;	
+		playerPositionY = transform.position.y;	
 	}
 	
 	// Update is called once per frame
@@ -554,9 +554,9 @@ public class PlayerController : MonoBehaviour
 	/// A rise of more than 1 unit since the last frame counts as UP; anything else, including
 	/// standing still, counts as DOWN.
 	/// </summary>
-	private void checkJumpDirection(float num)//Track jump Direction
+	private void checkJumpDirection(float positionY)//Track jump Direction
 	{
-		if(num > playerPostionY + 1)
+		if(positionY > playerPositionY + 1)
 		{
 			jumpDirection = "UP";
 		}
@@ -565,7 +565,7 @@ public class PlayerController : MonoBehaviour
 			jumpDirection = "DOWN";
 		}
 		
-		playerPostionY = num;
+		playerPositionY = positionY;
 	}
 	
 	public void Jump()
@@ -725,13 +725,13 @@ public class PlayerController : MonoBehaviour
 	}
 	
 	//Zabojca
-	public void DisableKeysJump(bool booly)
+	public void DisableKeysJump(bool disabled)
 	{
-		disableKeysJump = booly;
+		disableKeysJump = disabled;
 	}
-	public void DisableKeysSlide(bool booly)
+	public void DisableKeysSlide(bool disabled)
 	{
-		disableKeysSlide = booly;
+		disableKeysSlide = disabled;
 	}
 	
 	//StartHandOfGod

@@ -28,7 +28,7 @@ public class PlayerControllerFlappyJew : MonoBehaviour
 	public bool playerInCave;
 	
 	public string jumpDirection; 
-	private float playerPostionY; 
+	private float playerPositionY; 
 	public bool shouldShake;
 	public bool DeadFromFaithBar;
 
@@ -132,7 +132,7 @@ public class PlayerControllerFlappyJew : MonoBehaviour
 		SlideButton = SlideButtonObj.guiTexture;
 		controller = GetComponent<CharacterController>();
 
-		playerPostionY = transform.position.y;
+		playerPositionY = transform.position.y;
 	}
 	
 	void Update () {
@@ -141,13 +141,13 @@ public class PlayerControllerFlappyJew : MonoBehaviour
 			checkJumpDirection(transform.position.y);                          
 			               
 			if(playerAlive) {
-					Vector3 _playerPosition = transform.position;
+					Vector3 playerPosition = transform.position;
 				
 				// Pins the player to the z = 0 plane every frame so the CharacterController cannot
 				// drift in depth.
-				_playerPosition.z = 0f;
+				playerPosition.z = 0f;
 				
-				transform.position = _playerPosition;
+				transform.position = playerPosition;
 		 	
 				
 			    /* INPUT */   
@@ -158,8 +158,8 @@ public class PlayerControllerFlappyJew : MonoBehaviour
 				if(hang)
 				{
 					transform.position = new Vector3(transform.position.x,transform.position.y,-100f);
-			    	var target_pos = new Vector3(HandOfGodPosX,HandOfGodPosY,-100f);
-				    transform.position=Vector3.SmoothDamp(transform.position, target_pos, ref velocity, smoothTime);
+			    	var targetPosition = new Vector3(HandOfGodPosX,HandOfGodPosY,-100f);
+				    transform.position=Vector3.SmoothDamp(transform.position, targetPosition, ref velocity, smoothTime);
 				}
 				
 				if (controller.isGrounded) {
@@ -435,13 +435,13 @@ public class PlayerControllerFlappyJew : MonoBehaviour
 	/// Marks UP only when y rose more than 1 unit since the last frame; smaller rises and any fall
 	/// count as DOWN.
 	/// </summary>
-	private void checkJumpDirection(float num) {
-		if (num > playerPostionY+1f) {
+	private void checkJumpDirection(float positionY) {
+		if (positionY > playerPositionY+1f) {
 			jumpDirection = "UP";
 		} else {
 			jumpDirection = "DOWN";
 		}
-		playerPostionY = num;
+		playerPositionY = positionY;
 	}
 	
 	private Vector3 velocity = Vector3.zero;
@@ -582,12 +582,12 @@ public class PlayerControllerFlappyJew : MonoBehaviour
 		playerBounce = false;
 	}
 	
-	public void DisableKeysJump(bool booly) {
-		disableKeysJump = booly;
+	public void DisableKeysJump(bool disabled) {
+		disableKeysJump = disabled;
 	}
 	
-	public void DisableKeysSlide(bool booly) {
-		disableKeysSlide = booly;
+	public void DisableKeysSlide(bool disabled) {
+		disableKeysSlide = disabled;
 	}
 	
 	public void StartHandOfGod() {

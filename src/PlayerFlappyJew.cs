@@ -327,9 +327,9 @@ public class PlayerFlappyJew : MonoBehaviour {
    /// </summary>
    public void Dead()
 	{		
-		Vector3 tmp = transform.position;
-		tmp.z = 10;	
-		transform.position = tmp;
+		Vector3 position = transform.position;
+		position.z = 10;	
+		transform.position = position;
 		
 		shouldRunOnLand = false;
 		
@@ -384,9 +384,9 @@ public class PlayerFlappyJew : MonoBehaviour {
 				setRunBoundBox();				
 			}
 		
-		Vector3 tmp = transform.position;
-		tmp.z = 10;	
-		transform.position = tmp;
+		Vector3 position = transform.position;
+		position.z = 10;	
+		transform.position = position;
 		
 		shouldRunOnLand = false;
 		
@@ -555,9 +555,9 @@ public class PlayerFlappyJew : MonoBehaviour {
 	{
 		wasSlideSetPosition = false;			
 		
-		Vector3 tmp = transform.position;			
-		tmp.y += 20;				
-		transform.position = tmp;			
+		Vector3 position = transform.position;			
+		position.y += 20;				
+		transform.position = position;			
 	
 		controller.height = 77.7f;
 		

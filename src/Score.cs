@@ -128,9 +128,9 @@ public class Score : MonoBehaviour {
 		ScoreText.Commit();
 	}
 	
-	public void ChangeFaithBar(int num){
+	public void ChangeFaithBar(int amount){
 		// Icons are shown only for lives 0 to 3; any other count leaves the icons as they were.
-		life = life+num;
+		life = life+amount;
 		
 		if(life == 0){
 			Life1.SetActive(false);
@@ -151,14 +151,14 @@ public class Score : MonoBehaviour {
 		}
 	}
 	
-	void AddBooks(int num){
-		books = books+num;
+	void AddBooks(int amount){
+		books = books+amount;
 	}
-	void AddHalas(int num){
-		halas = halas+num;
+	void AddHalas(int amount){
+		halas = halas+amount;
 	}
-	public void AddScore(int num){
-		score = score+num;
+	public void AddScore(int amount){
+		score = score+amount;
 	}
 	
 	public void CollectBook(){

@@ -100,9 +100,9 @@ public class ScoreFlappyJew : MonoBehaviour {
 	/// Only values 0 to 3 change the icons; a life outside that range leaves the icons as they
 	/// were.
 	/// </summary>
-	public void ChangeFaithBar(int num)
+	public void ChangeFaithBar(int amount)
 	{
-		life = life + num;
+		life = life + amount;
 		
 		if(life == 0)
 		{
@@ -133,9 +133,9 @@ public class ScoreFlappyJew : MonoBehaviour {
 	
 	
 	
-	void AddBooks (int num) { books = books + num; }
-	void AddHalas (int num) { halas = halas + num; }	
-    public void AddScore (int num) { score = score + num; }
+	void AddBooks (int amount) { books = books + amount; }
+	void AddHalas (int amount) { halas = halas + amount; }	
+    public void AddScore (int amount) { score = score + amount; }
 
 
     public void CollectBook () { AddBooks(1); }
