@@ -203,8 +203,7 @@ public class ManagerFlappyJew : MonoBehaviour
                 {
                     Debug.Log(ScoreFlappyJew.Instance.score.ToString());
                     LeaderBoardAPI.Instance.SaveScore("0", (ScoreFlappyJew.Instance.score + ScoreFlappyJew.Instance.distance).ToString());
-                    int num = ScoreFlappyJew.Instance.score + ScoreFlappyJew.Instance.distance;
-                    FacebookSNS.Instance().PostScore(num);
+                    FacebookSNS.Instance().PostScore(ScoreFlappyJew.Instance.score + ScoreFlappyJew.Instance.distance);
                 }
             }
         }

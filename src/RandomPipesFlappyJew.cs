@@ -23,7 +23,7 @@ public class RandomPipesFlappyJew : MonoBehaviour {
 		for(var i=0; i<pipeNumber; i++)
 		{	
 		posY = Random.Range (minY, maxY);
-		GameObject tmp = Instantiate(pipe, new Vector3(pipePosition, posY,0), transform.rotation) as GameObject;						
+		Instantiate(pipe, new Vector3(pipePosition, posY,0), transform.rotation);						
 		pipePosition = pipePosition + pipeDistance;
 		}	
 		

@@ -31,10 +31,8 @@ public class ShowImage : MonoBehaviour {
 	{
 		yield return www;
 		SpriteRenderer renderer = this.gameObject.GetComponent<SpriteRenderer>();
-		Sprite sprite = new Sprite();
 		
 		// Only the 50 by 50 corner at the texture origin is used, pivoted at its bottom-left.
-		sprite  = Sprite.Create(www.texture, new Rect(0, 0, 50, 50), new Vector2(0, 0));
-		renderer.sprite = sprite;
+		renderer.sprite = Sprite.Create(www.texture, new Rect(0, 0, 50, 50), new Vector2(0, 0));
 	}
 }
