@@ -4,7 +4,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The flappy level's jobs (F1–F6), then the rules they rest on.</summary>
+/// <summary>The flappy level's jobs, then the rules they rest on.</summary>
 public class FlappyTests : GameTest
 {
 	/// <summary>LevelsMenu, flappy levels at 1..count-2, MainScreen last; loads the given level.</summary>
@@ -51,7 +51,7 @@ public class FlappyTests : GameTest
 	static float Rise(GameObject player) { return player.GetComponent<CharacterController>().velocity.y; }
 
 	[Fact]
-	public void F1_LoadPlacesNinePipesAndATouchStartsTheRun()
+	public void LoadPlacesNinePipesAndATouchStartsTheRun()
 	{
 		GameObject player = Open();
 		GameObject[] pipes = GameObject.FindGameObjectsWithTag("Pipe");
@@ -70,7 +70,7 @@ public class FlappyTests : GameTest
 	}
 
 	[Fact]
-	public void F2_EachTapInTheAirLiftsAgain()
+	public void EachTapInTheAirLiftsAgain()
 	{
 		GameObject player = Open();
 		Go();
@@ -88,7 +88,7 @@ public class FlappyTests : GameTest
 	}
 
 	[Fact]
-	public void F3_APipeKillsOnceCostsALifeAndShowsTheDeathMenu()
+	public void APipeKillsOnceCostsALifeAndShowsTheDeathMenu()
 	{
 		GameObject player = Open();
 		Go();
@@ -103,7 +103,7 @@ public class FlappyTests : GameTest
 	}
 
 	[Fact]
-	public void F4_TheHalaTouchedByThePlayerScoresWithAPopupAndGoToAngelPullsAnother()
+	public void TheHalaTouchedByThePlayerScoresWithAPopupAndGoToAngelPullsAnother()
 	{
 		GameObject player = Open();
 		Go();
@@ -127,7 +127,7 @@ public class FlappyTests : GameTest
 	}
 
 	[Fact]
-	public void F5_FlyingThroughTheBooksToTheDoorEndsTheLevelWithTheEndMenu()
+	public void FlyingThroughTheBooksToTheDoorEndsTheLevelWithTheEndMenu()
 	{
 		GameObject player = Open();
 		Go();
@@ -155,7 +155,7 @@ public class FlappyTests : GameTest
 	}
 
 	[Fact]
-	public void F6_PauseResumesWithTheIconSwappedRestartReloadsEscapeGoesBack()
+	public void PauseResumesWithTheIconSwappedRestartReloadsEscapeGoesBack()
 	{
 		GameObject player = Open();
 		Go();

@@ -4,7 +4,7 @@ using SimpleJSON;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Menus, store and settings (JOBS.md M1–M12), then the rules and error paths they rest on.</summary>
+/// <summary>Menus, store and settings, then the rules and error paths they rest on.</summary>
 public class MenuTests : GameTest
 {
 	static T Get<T>(string name) where T : Component { return GameObject.Find(name).GetComponent<T>(); }
@@ -93,7 +93,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void M1_StartScreen_SignedOutSlidesInTheLoginWindowWhoseLoginGoesToMainScreen()
+	public void StartScreen_SignedOutSlidesInTheLoginWindowWhoseLoginGoesToMainScreen()
 	{
 		StartScreen();
 		Get<LoadWorld>("Play").LoadThisWorld();
@@ -109,7 +109,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void M2_LevelSelect_ShowsLocksOpenMarkerStarsAndTopScore()
+	public void LevelSelect_ShowsLocksOpenMarkerStarsAndTopScore()
 	{
 		PlayerPrefs.SetInt("Level02", 1);
 		PlayerPrefs.SetString("Mission1", "{\"Star1\": \"True\", \"Star2\": \"False\", \"Star3\": \"True\"}");
@@ -123,7 +123,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void M3_LevelNavigation_SliderStopsAndMenuButtonsLoadScenesWithTheirEvents()
+	public void LevelNavigation_SliderStopsAndMenuButtonsLoadScenesWithTheirEvents()
 	{
 		Play(("LevelsMenu", () => { Slider(); Menus(); }), ("Level01", Menus), ("Level02", Menus));
 		tk2dUIScrollableArea area = Get<tk2dUIScrollableArea>("ScrollableArea_Horizontal");
@@ -154,7 +154,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void M4_Settings_SlideToggleMusicOpenStoryAndLogInfo()
+	public void Settings_SlideToggleMusicOpenStoryAndLogInfo()
 	{
 		At("MainScreen", ("StartScreen", () => { }), ("MainScreen", Settings), ("StoryScreen", () => { }));
 		SettingsWindow settings = Get<SettingsWindow>("SettingsWindow");
@@ -183,7 +183,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void M5_Story_HidesImagesOneByOneThenReturnsToTheSavedScene()
+	public void Story_HidesImagesOneByOneThenReturnsToTheSavedScene()
 	{
 		PlayerPrefs.SetInt("StoryScreenReturn", 1);
 		Play(("StoryScreen", () =>
@@ -207,7 +207,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void M6_LeaderBoard_EachTabShowsOneBoardWithItsTabOn()
+	public void LeaderBoard_EachTabShowsOneBoardWithItsTabOn()
 	{
 		Play(("LeaderBoard", () =>
 		{
@@ -232,7 +232,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void M7_BooksBalance_ShowsAddsRefusesWhenShortAndResets()
+	public void BooksBalance_ShowsAddsRefusesWhenShortAndResets()
 	{
 		Unibiller.CreditBalance("book", 500);
 		Play(("Store", () =>
@@ -256,7 +256,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void M8_BuyEndlessMode_WithEnoughBooksDebitsSavesAndReloads()
+	public void BuyEndlessMode_WithEnoughBooksDebitsSavesAndReloads()
 	{
 		BuyEndlessMode shop = Shop(6000);
 		shop.ShowWindow();
@@ -276,7 +276,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void M9_StoreData_UpgradesStopAtTheirCapsAndANewStoreDataReadsThemBack()
+	public void StoreData_UpgradesStopAtTheirCapsAndANewStoreDataReadsThemBack()
 	{
 		Play(("Store", Scenes.Store));
 		StoreData data = StoreData.Instance;
@@ -298,7 +298,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void M10_DeleteAllData_EmptiesPrefsAndReloadsTheSceneWithDefaults()
+	public void DeleteAllData_EmptiesPrefsAndReloadsTheSceneWithDefaults()
 	{
 		Unibiller.CreditBalance("book", 700);
 		PlayerPrefs.SetInt("Level02", 1);
@@ -321,7 +321,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void M11_SmallScreens_CreditsFriendPickerImageLoadingLevelNumberAndQuit()
+	public void SmallScreens_CreditsFriendPickerImageLoadingLevelNumberAndQuit()
 	{
 		string asked = null;
 		byte[] png = { 0x89, 0x50, 0x4E, 0x47, 0x0D, 0x0A, 0x1A, 0x0A, 0, 0, 0, 13, 0x49, 0x48, 0x44, 0x52, 0, 0, 0, 120, 0, 0, 0, 80 };
@@ -376,7 +376,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void M12_Sound_EffectsPlayWhileMusicIsOnAndTheLevelTrackStarts()
+	public void Sound_EffectsPlayWhileMusicIsOnAndTheLevelTrackStarts()
 	{
 		Play(("Level01", () => Scenes.Make("Manager").AddComponent<StartLevelAudio>().myAudio = 2));
 		Assert.Equal("Background2", Audio.clip.name);

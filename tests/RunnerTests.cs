@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The runner level's jobs (R1–R11 of JOBS.md), then the rules they rest on.</summary>
+/// <summary>The runner level's jobs, then the rules they rest on.</summary>
 public class RunnerTests : GameTest
 {
 	static PlayerController PC { get { return PlayerController.Instance; } }
@@ -58,7 +58,7 @@ public class RunnerTests : GameTest
 	}
 
 	[Fact]
-	public void R1_TouchStartsTheRun()
+	public void TouchStartsTheRun()
 	{
 		Run(false, () => GameObject.Find("GUI").transform.position = new Vector3(0, -1, 0));
 		Assert.Equal("Run", Clip);
@@ -72,7 +72,7 @@ public class RunnerTests : GameTest
 	}
 
 	[Fact]
-	public void R2_TouchButtonsJumpSlideHitKickAndPunch()
+	public void TouchButtonsJumpSlideHitKickAndPunch()
 	{
 		Go();
 		Tap("HitButton");
@@ -106,7 +106,7 @@ public class RunnerTests : GameTest
 	}
 
 	[Fact]
-	public void R3_ZonesUnlockDisableDiveSlideBounceAndStopTheCamera()
+	public void ZonesUnlockDisableDiveSlideBounceAndStopTheCamera()
 	{
 		Go(false, () =>
 		{
@@ -158,7 +158,7 @@ public class RunnerTests : GameTest
 	}
 
 	[Fact]
-	public void R4_HayBaleDropsBreaksAndCostsFaithUntilDeath()
+	public void HayBaleDropsBreaksAndCostsFaithUntilDeath()
 	{
 		GameObject bale = null;
 		Go(false, () => { bale = Bale(900, 300); Bale(2600, 300); });
@@ -188,7 +188,7 @@ public class RunnerTests : GameTest
 	}
 
 	[Fact]
-	public void R5_FallingIntoAHoleKillsOnceAndShowsTheDeathMenu()
+	public void FallingIntoAHoleKillsOnceAndShowsTheDeathMenu()
 	{
 		Go();
 		Host.Frames(5);
@@ -203,7 +203,7 @@ public class RunnerTests : GameTest
 	}
 
 	[Fact]
-	public void R6_BooksHalasAndCollectAddPointsWithPopupsAndTheHudShowsTotals()
+	public void BooksHalasAndCollectAddPointsWithPopupsAndTheHudShowsTotals()
 	{
 		Go();
 		GameObject book = GameObject.FindGameObjectsWithTag("Book")[0], hala = GameObject.FindGameObjectsWithTag("Hala")[0];
@@ -225,7 +225,7 @@ public class RunnerTests : GameTest
 	}
 
 	[Fact]
-	public void R7_CheckMissionShowsAndSavesStars()
+	public void CheckMissionShowsAndSavesStars()
 	{
 		Go();
 		Score.Instance.CollectBook();
@@ -237,7 +237,7 @@ public class RunnerTests : GameTest
 	}
 
 	[Fact]
-	public void R8_PopUpStopsTheRunUntilATouchAfterOneSecond()
+	public void PopUpStopsTheRunUntilATouchAfterOneSecond()
 	{
 		Go(false, () => PopUp("1", 600));
 		Assert.False(Shown("PopUp1"));
@@ -258,7 +258,7 @@ public class RunnerTests : GameTest
 	}
 
 	[Fact]
-	public void R9_HandOfGodLiftsCarriesWithTheButtonsAwayAndDropsOverGround()
+	public void HandOfGodLiftsCarriesWithTheButtonsAwayAndDropsOverGround()
 	{
 		Go();
 		StorePrices.Instance.distanceRegularHandOfGod = 1000;
@@ -281,7 +281,7 @@ public class RunnerTests : GameTest
 	}
 
 	[Fact]
-	public void R10_AngelOfBooksPullsBooksAndHalasInThenLeaves()
+	public void AngelOfBooksPullsBooksAndHalasInThenLeaves()
 	{
 		GameObject book = null, hala = null, stone = null;
 		Go(false, () =>
@@ -312,7 +312,7 @@ public class RunnerTests : GameTest
 	}
 
 	[Fact]
-	public void R11_EndlessDeathMenuCreditsSavesPostsAndShows()
+	public void EndlessDeathMenuCreditsSavesPostsAndShows()
 	{
 		string url = null;
 		FacebookSNS.Instance().SignInForTest("42");
